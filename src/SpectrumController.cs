@@ -44,7 +44,7 @@ public class SpectrumController : MonoBehaviour
         int j = 0;
 
         //the group of spectrum we're averaging... dividing the freqWindow by the number of objects we're spawning
-        int freqWindow = (int)(((float)SAMPLE_SIZE * freqLimPercent) / (float)numObjects);
+        int freqWindow = (int)(SAMPLE_SIZE * freqLimPercent / numObjects);
 
         for (; i < numObjects; i++)
         {
