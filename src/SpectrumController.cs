@@ -60,10 +60,10 @@ public class SpectrumController : MonoBehaviour
                 j += 1;
             }
 
-            // The average is zero when the band is silent, and Log(0) gives negative infinity, so
-            // a quiet band drives the scale strongly negative rather than to zero.
+            // The log of a quiet band's average is negative (or negative infinity when silent), so
+            // the scale is held at zero.
             scale = ((sampAvg / freqWindow) * scaleFactor);
-            scale = Mathf.Log(scale) * 4;
+            scale = Mathf.Max(Mathf.Log(scale) * 4, 0);
 
             //Smooth out
             objectScale[i] -= smoothRate * Time.deltaTime;

@@ -24,6 +24,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Log(float f) => MathF.Log(f);
+        public static float Max(float a, float b) => MathF.Max(a, b);
         public static float PingPong(float t, float length) => length - MathF.Abs(t - MathF.Floor(t / (2 * length)) * 2 * length - length);
     }
 

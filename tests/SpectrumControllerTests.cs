@@ -39,5 +39,6 @@ public class SpectrumControllerTests
         var cubes = host.transform.children;
         Assert.Equal(4 * MathF.Log(100) - 1, Height(cubes[0]), 3);
         Assert.Equal(4 * MathF.Log(200), Height(cubes[1]), 3);
+        Assert.Equal(0, Height(cubes[2]));
     }
 }
